@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Detail screen for Global.SelectedPlant, with an image gallery and Info/Enemies tabs.
+/// </summary>
+public class PlantScreen : MonoBehaviour
+{
+	public enum TabType { Info, Enemies }
+
+	public TextMeshProUGUI TextName;
+	public PlantsScreen PlantsScr;
+	public Image CurrentPlant;
+	public Transform Info;
+	public Transform Enemies;
+	public GameObject ButtonInfo;
+	public GameObject ButtonEnemies;
+
+	public GameObject ButtonNextImage;
+	public Image CurrentImage;
+
+	private List<Sprite> sprites;
+
+	private int currentSpriteIndex = 0;
+
+	private void OnEnable()
+	{
+		TextName.text = TranslationManager.Get("Plants." + Global.SelectedPlant.ToString("D2") + ".Name");
+		CurrentPlant.sprite = PlantsScr.Plants[Global.SelectedPlant];
+		currentSpriteIndex = 0;
+		// Sprites must be loaded before SetButtonNextImage, which builds one square per sprite.
+		sprites = GetSprites();
+		// With zero or one image there is nothing to page through, so the control is hidden.
+		ButtonNextImage.SetActive(sprites.Count > 1);
+		ShowTab(TabType.Info);
+		SetButtonNextImage();
+	}
+
+	void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape))
+		{
+			OnButtonBack();
+		}
+		// Recolours the squares every frame, so the highlight stays in step with
+		// currentSpriteIndex.
+		SetSquares();
+	}
+
+	public void OnButtonInfo()
+	{
+		Global.Audio.PlayOneShot(AudioManager.Sounds.FX_GUI_Button);
+
+		ShowTab(TabType.Info);
+	}
+
+	public void OnButtonEnemies()
+	{
+		Global.Audio.PlayOneShot(AudioManager.Sounds.FX_GUI_Button);
+
+		ShowTab(TabType.Enemies);
+	}
+
+	private void ShowTab(TabType type)
+	{
+		Color activeColor = AppSkin.Instance.Active;
+		Color elementColor = AppSkin.Instance.Element;
+		ButtonInfo.GetComponent<Image>().color = (type == TabType.Info ? activeColor : elementColor);
+		ButtonEnemies.GetComponent<Image>().color = (type == TabType.Enemies ? activeColor : elementColor);
+		Info.gameObject.SetActive(type == TabType.Info);
+		Enemies.gameObject.SetActive(type == TabType.Enemies);
+		if (type == TabType.Info)
+		{
+			RectTransform content = Info.GetChild(0).GetChild(0).GetComponent<RectTransform>();
+			content.anchoredPosition = Vector2.zero;
+		}
+	}
+
+	private void SetButtonNextImage()
+	{
+		Transform item = ButtonNextImage.transform.GetChild(0).GetChild(0);
+		for (int c = 0; c < item.childCount; c ++)
+		{
+			Destroy(item.GetChild(c).gameObject);
+		}
+		for (int i = 0; i < sprites.Count; i ++)
+		{
+			Instantiate(Resources.Load("Prefabs/Square"), item);
+		}
+	}
+
+	public void OnButtonNextImage()
+	{
+		if (sprites.Count > 1)
+		{
+			Global.Audio.PlayOneShot(AudioManager.Sounds.FX_GUI_Button);
+		}
+		currentSpriteIndex ++;
+		// Wraps from the last image back to the first.
+		if (currentSpriteIndex >= sprites.Count)
+		{
+			currentSpriteIndex = 0;
+		}
+		CurrentImage.sprite = sprites[currentSpriteIndex];
+		SetSquares();
+	}
+
+	private void SetSquares()
+	{
+		Image[] images = ButtonNextImage.transform.GetChild(0).GetChild(0).GetComponentsInChildren<Image>();
+		// Expects at least as many square images as sprites.
+		for (int i = 0; i < sprites.Count; i ++)
+		{
+			images[i].color = (currentSpriteIndex == i ? Color.white : new Color(0, 0, 0, 0.2f));
+		}
+	}
+
+	public void OnButtonBack()
+	{
+		Global.Audio.PlayOneShot(AudioManager.Sounds.FX_GUI_Button);
+
+		GUIManager.Instance.Show(ScreenType.Plants);
+	}
+
+	public List<Sprite> GetSprites()
+	{
+		sprites = new List<Sprite>();
+		try
+		{
+			// Loads every sprite in the plant's folder; plant 5 reads "01_Plantas/05". On an
+			// exception the log gets the error and the list may be empty.
+			Sprite[] objects = Resources.LoadAll<Sprite>("01_Plantas/" + Global.SelectedPlant.ToString("D2"));
+			foreach (Sprite s in objects)
+			{
+				sprites.Add(s);
+			}
+		}
+		catch (Exception ex)
+		{
+			Debug.Log(ex.ToString());
+		}
+		return sprites;
+	}
+}
