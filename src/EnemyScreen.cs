@@ -41,13 +41,14 @@ public class EnemyScreen : MonoBehaviour
 
 	void Update()
 	{
+		// Recolours the squares every frame, so the highlight stays in step with
+		// currentSpriteIndex.
+		// This runs before the back key, which hides the squares.
+		SetSquares();
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			OnButtonBack();
 		}
-		// Recolours the squares every frame, so the highlight stays in step with
-		// currentSpriteIndex.
-		SetSquares();
 	}
 
 	public void OnButtonInfo()
