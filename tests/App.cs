@@ -22,11 +22,11 @@ static class App
 		.Where(field => !field.IsLiteral).ToDictionary(field => field, field => field.GetValue(null));
 
 	/// <summary>
-	/// A first launch in a settings folder of its own; the tutorial is off unless the settings turn it on.
+	/// A first launch, on an empty settings folder; the tutorial is off unless the settings turn it on.
 	/// </summary>
 	public static GUIManager Launch(Action<Configuration> settings = null)
 	{
-		Fresh(newFolder: true);
+		Fresh(clearSettings: true);
 		Global.Configuration.ShowTutorial = false;
 		settings?.Invoke(Global.Configuration);
 		Global.Configuration.Save();
@@ -48,12 +48,14 @@ static class App
 	/// <summary>
 	/// Gives the scripts' static fields new initial values, as a new process has them, so Global loads its settings again.
 	/// </summary>
-	public static void Fresh(bool newFolder = false)
+	public static void Fresh(bool clearSettings = false)
 	{
-		if (newFolder)
+		string folder = Path.Combine(Path.GetTempPath(), "PlantEN.Tests");
+		if (clearSettings && Directory.Exists(folder))
 		{
-			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory().FullName);
+			Directory.Delete(folder, true);
 		}
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", folder);
 		foreach (KeyValuePair<FieldInfo, object> field in initial)
 		{
 			field.Key.SetValue(null, field.Value == null || field.Key.FieldType.IsValueType ? field.Value : Activator.CreateInstance(field.Value.GetType()));

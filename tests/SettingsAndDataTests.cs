@@ -6,7 +6,7 @@ public class SettingsAndDataTests
 	[Fact]
 	public void SavedFavouritesAndTutorialSettingComeBackOnTheNextLoad()
 	{
-		App.Fresh(newFolder: true);
+		App.Fresh(clearSettings: true);
 		Assert.True(Global.Configuration.ShowTutorial);
 		Global.Configuration.FavsPlants[25] = true;
 		Global.Configuration.FavsEnemies[15] = true;
