@@ -94,7 +94,7 @@ public class JobTests
 		Assert.Contains("Familia 07", plant.Info.GetComponent<PlantInfo>().TextDescription.text);
 
 		App.Run("PlantScreen OnButtonEnemies");
-		List<RowIndicator> rows = Program.Active<RowIndicator>();
+		List<RowIndicator> rows = Engine.Active<RowIndicator>();
 		Assert.Equal(Enumerable.Range(1, 15).Select(enemy => "Enemigo " + enemy.ToString("D2")), rows.Skip(2).Select(item => item.TextName.text));
 		string ratings = TranslationManager.Get("Plants.07.Bio.WhiteFly") + TranslationManager.Get("Plants.07.Bio.Trips") + TranslationManager.Get("Plants.07.Bio.Entomo");
 		Assert.Equal(ratings, string.Concat(rows.Select(Lit)));
@@ -107,7 +107,7 @@ public class JobTests
 		Assert.Equal("01", plant.CurrentImage.sprite.name);
 
 		App.Run("key Escape", "RowPlant#2 OnButtonView", "PlantScreen OnButtonEnemies");
-		Assert.Empty(Program.Active<RowIndicator>());
+		Assert.Empty(Engine.Active<RowIndicator>());
 		Assert.Contains("Poca presión", bio.TextPlaga.GetComponent<TextMeshProUGUI>().text);
 	}
 
@@ -121,7 +121,7 @@ public class JobTests
 
 		App.Run("EnemyScreen OnButtonEnemies");
 		Assert.Contains("Plaga 04", enemy.TabBio.GetComponent<EnemyBio>().TextDescription.text);
-		List<RowIndicator> rows = Program.Active<RowIndicator>();
+		List<RowIndicator> rows = Engine.Active<RowIndicator>();
 		Assert.Equal(Enumerable.Range(1, 25).Select(plant => "Planta " + plant.ToString("D2")), rows.Select(item => item.TextName.text));
 		Assert.Equal(TranslationManager.Get("Enemies.04.Plants"), string.Concat(rows.Select(Lit)));
 	}
@@ -213,7 +213,7 @@ public class JobTests
 
 	private static List<dynamic> Rows(string row)
 	{
-		return Program.Active<MonoBehaviour>().Where(item => item.GetType().Name == row).ToList<dynamic>();
+		return Engine.Active<MonoBehaviour>().Where(item => item.GetType().Name == row).ToList<dynamic>();
 	}
 
 	/// <summary>

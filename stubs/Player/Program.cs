@@ -86,19 +86,9 @@ namespace Player
 		{
 			string[] parts = name.Split('#');
 			Type type = typeof(GUIManager).Assembly.GetType(parts[0]) ?? throw new ArgumentException("there is no component " + parts[0]);
-			List<Component> found = Active<Component>().Where(type.IsInstanceOfType).ToList();
+			List<Component> found = Engine.Active<Component>().Where(type.IsInstanceOfType).ToList();
 			int k = parts.Length > 1 ? int.Parse(parts[1]) : 1;
 			return k <= found.Count ? found[k - 1] : throw new ArgumentException("there is no active " + name);
-		}
-
-		public static List<T> Active<T>()
-		{
-			List<T> found = new List<T>();
-			foreach (Transform root in Engine.Roots)
-			{
-				found.AddRange(root.GetComponentsInChildren<T>());
-			}
-			return found;
 		}
 
 		/// <summary>

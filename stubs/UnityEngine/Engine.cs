@@ -87,12 +87,7 @@ namespace UnityEngine
 					Send(behaviour, "Start");
 				}
 			}
-			List<MonoBehaviour> running = new List<MonoBehaviour>();
-			foreach (Transform root in roots.ToArray())
-			{
-				running.AddRange(root.GetComponentsInChildren<MonoBehaviour>());
-			}
-			foreach (MonoBehaviour behaviour in running)
+			foreach (MonoBehaviour behaviour in Active<MonoBehaviour>())
 			{
 				if (behaviour.onEnableCalled && behaviour.started)
 				{
@@ -116,6 +111,19 @@ namespace UnityEngine
 			}
 			destroyed.Clear();
 			keysDown.Clear();
+		}
+
+		/// <summary>
+		/// The components of active objects in the scene, in hierarchy order.
+		/// </summary>
+		public static List<T> Active<T>()
+		{
+			List<T> found = new List<T>();
+			foreach (Transform root in roots.ToArray())
+			{
+				found.AddRange(root.GetComponentsInChildren<T>());
+			}
+			return found;
 		}
 
 		/// <summary>
