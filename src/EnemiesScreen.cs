@@ -63,6 +63,8 @@ public class EnemiesScreen : MonoBehaviour
 		{
 			Destroy(child.gameObject);
 		}
+		// The rows below set the height; with no favourites there is none, so it starts at zero.
+		content.sizeDelta = new Vector2(content.sizeDelta.x, 0);
 		// pos is both the sprite index and the translation id: pos 3 reads "Enemies.03.Name".
 		for (int pos = 1; pos < Enemies.Length; pos ++)
 		{

@@ -33,6 +33,11 @@ public class PlantScreen : MonoBehaviour
 		currentSpriteIndex = 0;
 		// Sprites must be loaded before SetButtonNextImage, which builds one square per sprite.
 		sprites = GetSprites();
+		// The gallery starts again at the first image of the newly selected plant.
+		if (sprites.Count > 0)
+		{
+			CurrentImage.sprite = sprites[0];
+		}
 		// With zero or one image there is nothing to page through, so the control is hidden.
 		ButtonNextImage.SetActive(sprites.Count > 1);
 		ShowTab(TabType.Info);
@@ -41,14 +46,13 @@ public class PlantScreen : MonoBehaviour
 
 	void Update()
 	{
-		// Recolours the squares every frame, so the highlight stays in step with
-		// currentSpriteIndex.
-		// This runs before the back key, which hides the squares.
-		SetSquares();
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			OnButtonBack();
 		}
+		// Recolours the squares every frame, so the highlight stays in step with
+		// currentSpriteIndex.
+		SetSquares();
 	}
 
 	public void OnButtonInfo()
@@ -111,8 +115,10 @@ public class PlantScreen : MonoBehaviour
 
 	private void SetSquares()
 	{
-		Image[] images = ButtonNextImage.transform.GetChild(0).GetChild(0).GetComponentsInChildren<Image>();
+		Image[] images = ButtonNextImage.transform.GetChild(0).GetChild(0).GetComponentsInChildren<Image>(true);
 		// Expects at least as many square images as sprites.
+		// Inactive squares count too: the control is hidden with a single image, and the back key
+		// hides the whole screen.
 		for (int i = 0; i < sprites.Count; i ++)
 		{
 			images[i].color = (currentSpriteIndex == i ? Color.white : new Color(0, 0, 0, 0.2f));

@@ -54,6 +54,8 @@ public class PlantsScreen : MonoBehaviour {
 			// they are destroyed.
 			Destroy (child.gameObject);
 		}
+		// The rows below set the height; with no favourites there is none, so it starts at zero.
+		content.sizeDelta = new Vector2 (content.sizeDelta.x, 0);
 
 		// Plant numbers start at 1. Index 0 of Plants and FavsPlants is never listed.
 		for (int i = 1; i < Plants.Length; i++) {

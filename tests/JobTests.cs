@@ -107,6 +107,7 @@ public class JobTests
 		Assert.Equal("01", plant.CurrentImage.sprite.name);
 
 		App.Run("key Escape", "RowPlant#2 OnButtonView", "PlantScreen OnButtonEnemies");
+		Assert.False(plant.ButtonNextImage.activeSelf);
 		Assert.Empty(Engine.Active<RowIndicator>());
 		Assert.Contains("Poca presión", bio.TextPlaga.GetComponent<TextMeshProUGUI>().text);
 	}
@@ -124,6 +125,10 @@ public class JobTests
 		List<RowIndicator> rows = Engine.Active<RowIndicator>();
 		Assert.Equal(Enumerable.Range(1, 25).Select(plant => "Planta " + plant.ToString("D2")), rows.Select(item => item.TextName.text));
 		Assert.Equal(TranslationManager.Get("Enemies.04.Plants"), string.Concat(rows.Select(Lit)));
+
+		// Enemy 2 has a single image, so its hidden gallery control still holds the square.
+		App.Run("key Escape", "RowEnemy#2 OnButtonView");
+		Assert.False(enemy.ButtonNextImage.activeSelf);
 	}
 
 	[Fact]

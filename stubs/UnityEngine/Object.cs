@@ -170,14 +170,22 @@ namespace UnityEngine
 		/// </summary>
 		public T[] GetComponentsInChildren<T>()
 		{
+			return GetComponentsInChildren<T>(false);
+		}
+
+		/// <summary>
+		/// As above; with includeInactive, inactive objects count too.
+		/// </summary>
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
 			List<T> found = new List<T>();
-			Collect(transform, found);
+			Collect(transform, found, includeInactive);
 			return found.ToArray();
 		}
 
-		private static void Collect<T>(Transform node, List<T> found)
+		private static void Collect<T>(Transform node, List<T> found, bool includeInactive)
 		{
-			if (!node.gameObject.activeInHierarchy)
+			if (!includeInactive && !node.gameObject.activeInHierarchy)
 			{
 				return;
 			}
@@ -190,7 +198,7 @@ namespace UnityEngine
 			}
 			foreach (Transform child in node.children)
 			{
-				Collect(child, found);
+				Collect(child, found, includeInactive);
 			}
 		}
 	}
