@@ -129,7 +129,7 @@ public class AudioManager : MonoBehaviour {
             MainMixer.SetFloat ("FxVolume", -80.0f);
         }
         else {
-            MainMixer.SetFloat ("FxVolume", (0.0f));
+            MainMixer.SetFloat ("FxVolume", 0.0f);
             FXSource.volume = Mathf.Clamp (lastVolumeFX, 0.0f, 1.0f);
         }
     }

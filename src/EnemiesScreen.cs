@@ -23,7 +23,7 @@ public class EnemiesScreen : MonoBehaviour
 	private void Awake()
 	{
 		RowEnemy.OnButtonFavPressed += RowItem_OnButtonFavPressed;
-		content = transform.transform.GetChild(1).GetChild(0).GetChild(0).GetComponent<RectTransform>();
+		content = transform.GetChild(1).GetChild(0).GetChild(0).GetComponent<RectTransform>();
 		back = transform.GetChild(0).GetChild(1).GetComponent<Image>();
 		star = transform.GetChild(0).GetChild(1).GetChild(0).GetComponent<Image>();
 		CurrentListType = ListType.AllItems;

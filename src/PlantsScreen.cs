@@ -18,7 +18,7 @@ public class PlantsScreen : MonoBehaviour {
         // The event is static. It is removed in OnDestroy so a destroyed screen is not kept
         // subscribed.
         RowPlant.OnButtonFavPressed += new GameEventHandler (RowItem_OnButtonFavPressed);
-        content = transform.transform.GetChild (1).GetChild (0).GetChild (0).GetComponent<RectTransform> ();
+        content = transform.GetChild (1).GetChild (0).GetChild (0).GetComponent<RectTransform> ();
         back = transform.GetChild (0).GetChild (1).GetComponent<Image> ();
         star = transform.GetChild (0).GetChild (1).GetChild (0).GetComponent<Image> ();
         // Each new instance starts on the full list.

@@ -28,10 +28,10 @@ public class RowIndicator : MonoBehaviour {
         Color active = AppSkin.Instance.Active;
         Color empty = Global.ToColor ("00000028");
 
-        for (int i = 0; i < Content.transform.childCount; i++) {
+        for (int i = 0; i < Content.childCount; i++) {
             // The first IndicatorValue bars are lit. For example, a value of 3 with five bars
             // lights three.
-            Content.transform.GetChild (i).GetComponent<Image> ().color = i < IndicatorValue ? active : empty;
+            Content.GetChild (i).GetComponent<Image> ().color = i < IndicatorValue ? active : empty;
         }
     }
 
