@@ -17,7 +17,7 @@ public class PlantsScreen : MonoBehaviour {
     void Awake () {
         // The event is static. It is removed in OnDestroy so a destroyed screen is not kept
         // subscribed.
-        RowPlant.OnButtonFavPressed += new GameEventHandler (RowItem_OnButtonFavPressed);
+        RowPlant.OnButtonFavPressed += RowItem_OnButtonFavPressed;
         content = transform.GetChild (1).GetChild (0).GetChild (0).GetComponent<RectTransform> ();
         back = transform.GetChild (0).GetChild (1).GetComponent<Image> ();
         star = transform.GetChild (0).GetChild (1).GetChild (0).GetComponent<Image> ();
@@ -74,11 +74,11 @@ public class PlantsScreen : MonoBehaviour {
             item.PlantImage.sprite = Plants[i];
             item.IsFavourite = Global.Configuration.FavsPlants[i];
             item.SetButtonFavourite (Global.Configuration.FavsPlants[i]);
-            RowPlant clone = Instantiate (item, content);
+            Instantiate (item, content);
 
-            int index = type == ListType.AllItems ? i : GetFavouritesCount ();
+            int countRows = type == ListType.AllItems ? i : GetFavouritesCount ();
             // Each row is 600 high. For example, four favourites give a content height of 2400.
-            content.sizeDelta = new Vector2 (content.sizeDelta.x, 600 * index);
+            content.sizeDelta = new Vector2 (content.sizeDelta.x, 600 * countRows);
 
             // The full list keeps its scroll position except when entered from Start, so returning
             // from a plant keeps the place.
@@ -138,7 +138,7 @@ public class PlantsScreen : MonoBehaviour {
     }
 
     private void OnDestroy () {
-        RowPlant.OnButtonFavPressed -= new GameEventHandler (RowItem_OnButtonFavPressed);
+        RowPlant.OnButtonFavPressed -= RowItem_OnButtonFavPressed;
     }
     #endregion
 }
