@@ -56,48 +56,48 @@ public class PlantBio : MonoBehaviour
 		TextBioControl.SetSiblingIndex(0);
 		TextPlaga.SetSiblingIndex(1);
 		TextPlaga.GetComponent<RectTransform>().sizeDelta = new Vector2(950, 120);
-		GameObject prefab = (GameObject)Instantiate(Resources.Load("Prefabs/RowIndicator"), Content);
-		prefab.GetComponent<RowIndicator>().Index = 0;
-		prefab.GetComponent<RowIndicator>().Type = RowIndicatorType.Enemy;
-		prefab.GetComponent<RowIndicator>().Key = "PlantsScreen.Bio.Header.WhiteFly";
-		prefab.GetComponent<RowIndicator>().IndicatorValue = Convert.ToInt32(TranslationManager.Get("Plants." + Global.SelectedPlant.ToString("D2") + ".Bio.WhiteFly"));
+		GameObject row = (GameObject)Instantiate(Resources.Load("Prefabs/RowIndicator"), Content);
+		row.GetComponent<RowIndicator>().Index = 0;
+		row.GetComponent<RowIndicator>().Type = RowIndicatorType.Enemy;
+		row.GetComponent<RowIndicator>().Key = "PlantsScreen.Bio.Header.WhiteFly";
+		row.GetComponent<RowIndicator>().IndicatorValue = Convert.ToInt32(TranslationManager.Get("Plants." + Global.SelectedPlant.ToString("D2") + ".Bio.WhiteFly"));
 		// The pest rows get no button; only the enemy rows below are given one.
-		prefab.GetComponent<RowIndicator>().SetButton(false);
-		prefab.transform.SetSiblingIndex(2);
-		prefab = (GameObject)Instantiate(Resources.Load("Prefabs/RowIndicator"), Content);
-		prefab.GetComponent<RowIndicator>().Index = 1;
-		prefab.GetComponent<RowIndicator>().Type = RowIndicatorType.Enemy;
-		prefab.GetComponent<RowIndicator>().Key = "PlantsScreen.Bio.Header.Trips";
-		prefab.GetComponent<RowIndicator>().IndicatorValue = Convert.ToInt32(TranslationManager.Get("Plants." + Global.SelectedPlant.ToString("D2") + ".Bio.Trips"));
-		prefab.GetComponent<RowIndicator>().SetButton(false);
-		prefab.transform.SetSiblingIndex(3);
+		row.GetComponent<RowIndicator>().SetButton(false);
+		row.transform.SetSiblingIndex(2);
+		row = (GameObject)Instantiate(Resources.Load("Prefabs/RowIndicator"), Content);
+		row.GetComponent<RowIndicator>().Index = 1;
+		row.GetComponent<RowIndicator>().Type = RowIndicatorType.Enemy;
+		row.GetComponent<RowIndicator>().Key = "PlantsScreen.Bio.Header.Trips";
+		row.GetComponent<RowIndicator>().IndicatorValue = Convert.ToInt32(TranslationManager.Get("Plants." + Global.SelectedPlant.ToString("D2") + ".Bio.Trips"));
+		row.GetComponent<RowIndicator>().SetButton(false);
+		row.transform.SetSiblingIndex(3);
 		TextEntomo.SetSiblingIndex(4);
 		TextEntomo.GetComponent<RectTransform>().sizeDelta = new Vector2(950, 120);
 		TextPredators.SetSiblingIndex(5);
 		for (int i = 1; i <= 10; i ++)
 		{
-			prefab = (GameObject)Instantiate(Resources.Load("Prefabs/RowIndicator"), Content);
-			prefab.GetComponent<RowIndicator>().Index = i;
-			prefab.GetComponent<RowIndicator>().Type = RowIndicatorType.Enemy;
-			prefab.GetComponent<RowIndicator>().Key = "Enemies." + i.ToString("D2") + ".Name";
-			prefab.transform.SetSiblingIndex(5 + i);
+			row = (GameObject)Instantiate(Resources.Load("Prefabs/RowIndicator"), Content);
+			row.GetComponent<RowIndicator>().Index = i;
+			row.GetComponent<RowIndicator>().Type = RowIndicatorType.Enemy;
+			row.GetComponent<RowIndicator>().Key = "Enemies." + i.ToString("D2") + ".Name";
+			row.transform.SetSiblingIndex(5 + i);
 			// The Entomo value holds one digit per enemy, and enemy i reads character i−1. The
 			// string needs at least 15 digits, and each must parse as an integer.
 			string bio = TranslationManager.Get("Plants." + Global.SelectedPlant.ToString("D2") + ".Bio.Entomo");
-			prefab.GetComponent<RowIndicator>().IndicatorValue = Convert.ToInt32(bio.Substring(i - 1, 1));
-			prefab.GetComponent<RowIndicator>().SetButton(true);
+			row.GetComponent<RowIndicator>().IndicatorValue = Convert.ToInt32(bio.Substring(i - 1, 1));
+			row.GetComponent<RowIndicator>().SetButton(true);
 		}
 		TextParasitoids.SetSiblingIndex(17);
 		for (int i=11; i<16; i++)
 		{
-			prefab = (GameObject)Instantiate(Resources.Load("Prefabs/RowIndicator"), Content);
-			prefab.GetComponent<RowIndicator>().Index = i;
-			prefab.GetComponent<RowIndicator>().Type = RowIndicatorType.Enemy;
-			prefab.GetComponent<RowIndicator>().Key = "Enemies." + i.ToString("D2") + ".Name";
-			prefab.transform.SetSiblingIndex(17 + i);
+			row = (GameObject)Instantiate(Resources.Load("Prefabs/RowIndicator"), Content);
+			row.GetComponent<RowIndicator>().Index = i;
+			row.GetComponent<RowIndicator>().Type = RowIndicatorType.Enemy;
+			row.GetComponent<RowIndicator>().Key = "Enemies." + i.ToString("D2") + ".Name";
+			row.transform.SetSiblingIndex(17 + i);
 			string bio = TranslationManager.Get("Plants." + Global.SelectedPlant.ToString("D2") + ".Bio.Entomo");
-			prefab.GetComponent<RowIndicator>().IndicatorValue = Convert.ToInt32(bio.Substring(i - 1, 1));
-			prefab.GetComponent<RowIndicator>().SetButton(true);
+			row.GetComponent<RowIndicator>().IndicatorValue = Convert.ToInt32(bio.Substring(i - 1, 1));
+			row.GetComponent<RowIndicator>().SetButton(true);
 		}
 		// Fixed height for this full layout, whatever the text length.
 		Content.sizeDelta = new Vector2(0, 2300);
